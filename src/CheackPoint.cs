@@ -1,0 +1,101 @@
+using UnityEngine;
+using System.IO;
+
+
+/// <summary>
+/// Stores stage progress as five comma-separated flags, '0' locked and '1' cleared; the stage
+/// buttons are unlocked from the count of '1's.
+/// </summary>
+public class CheackPoint : MonoBehaviour
+{
+    private string filepath;
+    
+    void Awake(){
+        filepath = Application.streamingAssetsPath + "/].csv";      
+        if(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.Equals("nivel")){
+            Debug.Log("TRUE");
+            // Entering the "nivel" scene always resets progress to all zeros.
+            createFile();
+        }
+        
+    }
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+       
+    }
+    public void createFile(){
+
+        
+
+        
+        // Deleting first means stale progress is never kept; AppendAllText would otherwise add to
+        // the old text.
+        if(File.Exists(filepath)){
+            File.Delete(filepath);
+            File.Create(filepath).Dispose();
+            File.AppendAllText(filepath, "0,0,0,0,0" );
+            
+        }else{
+             Debug.Log("oi");
+            File.AppendAllText(filepath, "0,0,0,0,0" );
+        
+            Debug.Log("xau");
+        }
+        
+        
+        
+       
+    }
+    /// <summary>
+    /// Marks the id_fase-th remaining '0' as '1', counting only zeros, not positions. From
+    /// "1,0,0,0,0" with id_fase 1 the result is "1,1,0,0,0". An id_fase of zero, negative or above
+    /// the zero count leaves the file unchanged.
+    /// </summary>
+    public void editFile(int id_fase){
+        string aux = File.ReadAllText(filepath);
+        Debug.Log("aux :" + aux);
+        char[] teste = new char[10];
+        teste = aux.ToCharArray();
+        
+        aux = string.Empty;
+        int j=0;
+        // Commas are copied through unchanged, so the separator layout is kept.
+        for(int i=0;i<teste.Length;i++){
+
+            if(teste[i].Equals('0')){
+                
+                j++;
+                
+                 if(j == id_fase) {
+                      teste[i] = '1';
+                        Debug.Log("J:" + j);
+                 }
+                 
+             }
+             
+      
+             aux += teste[i];
+
+
+             Debug.Log("aux:" + aux);
+        }
+     
+        File.WriteAllText(filepath,aux);
+    }
+    public string readFile(){
+        
+        return File.ReadAllText(filepath).ToString();
+    }
+
+    public bool ExisteArquivo()
+    {
+        return File.Exists(filepath);
+    }
+}
