@@ -1,0 +1,9 @@
+using UnityEngine;
+public class TelaResposta : MonoBehaviour
+{
+    public bool sairTela;
+    public bool passouFase;
+    public float timeLeft;
+    public int feedback = -1;
+    public float tempo;
+}

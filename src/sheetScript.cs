@@ -1,0 +1,5 @@
+using UnityEngine;
+public class sheetScript : MonoBehaviour
+{
+    public void updateColor() { }
+}

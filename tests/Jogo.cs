@@ -1,0 +1,31 @@
+// Test helper: starts the program afresh in a scene and runs the host's commands, as a player would.
+using System.IO;
+using UnityEngine.PlayerLoop;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Jogo
+{
+    static bool registrado;
+
+    /// <summary>A fresh start of the program in that scene, logged out, with the random draws seeded.</summary>
+    public static void Inicia(string cena, int semente = 7)
+    {
+        if (!registrado) { Cenas.Registrar(); registrado = true; }
+        EngineLoop.Reset();
+        DataBaseManagement.Logout();
+        UnityEngine.Random.InitState(semente);
+        EngineLoop.LoadScene(cena);
+    }
+
+    /// <summary>Runs the commands and returns what they printed.</summary>
+    public static string Roda(params string[] comandos)
+    {
+        var saida = new StringWriter();
+        foreach (var c in comandos) Comandos.Executar(c, saida);
+        return saida.ToString();
+    }
+
+    public static string Tela() => Roda("screen");
+}
