@@ -22,7 +22,7 @@ public static class Comandos
             switch (p[0])
             {
                 case "quit": return false;
-                case "load": EngineLoop.LoadScene(p[1]); break;
+                case "load": EngineLoop.LoadScene(p[1]); EngineLoop.Frame(Quadro); break;
                 case "wait":
                     int quadros = (int)Math.Round(float.Parse(p[1], CultureInfo.InvariantCulture) / Quadro);
                     for (int i = 0; i < quadros; i++) EngineLoop.Frame(Quadro);

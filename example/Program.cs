@@ -1,14 +1,13 @@
 // The host: does the engine's part of starting the game. It builds the scenes from the game's classes
 // (Cenas) and runs frames on the commands typed on standard input (Comandos).
 using System;
-using UnityEngine.PlayerLoop;
 
 public static class Program
 {
     public static void Main(string[] args)
     {
         Cenas.Registrar();
-        EngineLoop.LoadScene(args.Length > 0 ? args[0] : "menu");
+        Comandos.Executar("load " + (args.Length > 0 ? args[0] : "menu"), Console.Out);
         string linha;
         while ((linha = Console.ReadLine()) != null)
         {

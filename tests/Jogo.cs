@@ -9,14 +9,14 @@ public static class Jogo
 {
     static bool registrado;
 
-    /// <summary>A fresh start of the program in that scene, logged out, with the random draws seeded.</summary>
+    /// <summary>A fresh start of the program in that scene (loaded, and its first frame run), logged out, with the random draws seeded.</summary>
     public static void Inicia(string cena, int semente = 7)
     {
         if (!registrado) { Cenas.Registrar(); registrado = true; }
         EngineLoop.Reset();
         DataBaseManagement.Logout();
         UnityEngine.Random.InitState(semente);
-        EngineLoop.LoadScene(cena);
+        Roda("load " + cena);
     }
 
     /// <summary>Runs the commands and returns what they printed.</summary>

@@ -14,7 +14,7 @@ public class MenusTests
         Jogo.Inicia("nivel");
         Assert.Equal("0,0,0,0,0", File.ReadAllText(Progresso));
 
-        Jogo.Roda("load fases", "wait 0.1");
+        Jogo.Roda("load fases");
         var tela = Jogo.Tela();
         Assert.Contains("button Fase1\n", tela.Replace("\r", ""));
         Assert.Contains("button Fase2 (not interactable)", tela);
@@ -24,7 +24,6 @@ public class MenusTests
     public void BotaoDeSomDesligaELigaAMusica()
     {
         Jogo.Inicia("menu");
-        Jogo.Roda("wait 0.1");
         Assert.Contains("audio Musica: musica_menu", Jogo.Tela());
         Jogo.Roda("click Som");
         Assert.Contains("audio Musica: musica_menu (mute)", Jogo.Tela());
