@@ -122,7 +122,7 @@ public class ControleAcerto : MonoBehaviour {
 					telaInv.passouFase = false;
 				}
 
-				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual,score.GetTempoNaoUtilizado(),
+				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual-1,score.GetTempoNaoUtilizado(),
 				               score.GetVelocidade(),0,0,0,0.0f);
 
 				dados.setListaAlimentos(gerenciador.GetListaAlimentosIn(), gerenciador.GetListaAlimentosPro(), gerenciador.GetListaItensUltra());
@@ -176,14 +176,19 @@ public class ControleAcerto : MonoBehaviour {
 			if(indice >= int.Parse(max_alim) - 1) {
 
 				TelaInventario telaInv = telaInventario.GetComponent<TelaInventario>();
+				if (score.acertos == score.max_alimentos) {
+					score.AddBonus ();
+				}
 				if (score.isChave) {
 					telaInv.passouFase = true;
 				} else {
 					telaInv.passouFase = false;
 				}
 
-				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual,score.GetTempoNaoUtilizado(),
+				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual-1,score.GetTempoNaoUtilizado(),
 				               score.GetVelocidade(),0,0,0,0.0f);
+
+				dados.setListaAlimentos(gerenciador.GetListaAlimentosIn(), gerenciador.GetListaAlimentosPro(), gerenciador.GetListaItensUltra());
 				
 				telaInv.timeLeft = 10.0f;
 				CarregaTela(telaInventario);

@@ -128,8 +128,10 @@ public class ControleErro : MonoBehaviour {
 					telaInv.passouFase = false;
 				}
 
-				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual,score.GetTempoNaoUtilizado(),
+				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual-1,score.GetTempoNaoUtilizado(),
 				               score.GetVelocidade(),0,0,0,0.0f);
+
+				dados.setListaAlimentos(gerenciador.GetListaAlimentosIn(), gerenciador.GetListaAlimentosPro(), gerenciador.GetListaItensUltra());
 				
 				// Set on the template before CarregaTela copies it, so the new screen starts with
 				// these values.
@@ -190,7 +192,7 @@ public class ControleErro : MonoBehaviour {
 					telaInv.passouFase = false;
 				}
 
-				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual,score.GetTempoNaoUtilizado(),
+				dados.setGeral(dados.geral.id,dados.geral.nome,score.GetPonto(),1,score.ciclo_atual-1,score.GetTempoNaoUtilizado(),
 				               score.GetVelocidade(),0,0,0,0.0f);
 
 				dados.setListaAlimentos(gerenciador.GetListaAlimentosIn(), gerenciador.GetListaAlimentosPro(), gerenciador.GetListaItensUltra());
