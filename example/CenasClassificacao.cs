@@ -21,7 +21,7 @@ public static partial class Cenas
         var inicio = EngineLoop.Prefab("TelaInicio");
         inicio.AddComponent<Cronometro>().contador = Texto("Contador", inicio.transform);
         var inventario = EngineLoop.Prefab("TelaInventario");
-        inventario.AddComponent<TelaInventario>();
+        inventario.AddComponent<TelaInventario>().textoChave = Texto("TextoChave", inventario.transform);
 
         var acerto = EngineLoop.Prefab("TelaAcerto").AddComponent<ControleAcerto>();
         acerto.TelaInicio = inicio;

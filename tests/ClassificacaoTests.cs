@@ -74,7 +74,9 @@ public class ClassificacaoTests
         AcertaNove();
         Jogo.Roda("spawn TelaAcerto", "key Space");
 
-        Assert.NotNull(GameObject.Find("TelaInventario(Clone)"));
+        Jogo.Roda("wait 0.1");
+        Assert.Contains("text TextoChave: Você ganhou a chave!", Jogo.Tela());
+        Assert.Empty(EngineLoop.Errors);
         Assert.Equal(70 + 100, Dados.geral.pontuacao);
         Assert.Equal("Básico", Dados.matriz_nivel[Dados.geral.nivel]);
         ListasSalvas();
