@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine.PlayerLoop;
+using Xunit;
+
+public class LoginTests
+{
+    /// <summary>Starts the data server stand-in on a free port of this machine and points the game at it.</summary>
+    static string Servidor()
+    {
+        var livre = new TcpListener(IPAddress.Loopback, 0);
+        livre.Start();
+        int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+        livre.Stop();
+        string arquivo = Path.GetTempFileName();
+        new Thread(() => ServidorDeDados.Main(new[] { porta.ToString(), arquivo })) { IsBackground = true }.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + porta);
+        return arquivo;
+    }
+
+    [Fact]
+    public void LogadoOQuizEnviaCadaRespostaAoServidorDeDados()
+    {
+        string arquivo = Servidor();
+        try
+        {
+            Jogo.Inicia("menu");
+            Jogo.Roda("login Ana ana@escola.example 42 João Silva 10", "load minigame2");
+            for (int i = 0; i < 10; i++) Jogo.Roda("wait 0.1", "click Alimento1", "wait 0.1", "click Continuar");
+            Jogo.Roda("wait 10.5", "click Sair", "wait 0.1");
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.Equal(10, linhas.Length);
+            Assert.StartsWith("/vidasaudavel/saveTODBmg2.php id=42 nome=João Silva idade=10 fase=2 nivel=1 ", linhas[0]);
+            Assert.Contains(" pergunta=Escolha o alimento ", linhas[9]);
+            Assert.Empty(EngineLoop.Errors);
+        }
+        finally { Environment.SetEnvironmentVariable("GAME_SERVER_URL", null); }
+    }
+}
