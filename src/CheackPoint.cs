@@ -54,9 +54,9 @@ public class CheackPoint : MonoBehaviour
        
     }
     /// <summary>
-    /// Marks the id_fase-th remaining '0' as '1', counting only zeros, not positions. From
-    /// "1,0,0,0,0" with id_fase 1 the result is "1,1,0,0,0". An id_fase of zero, negative or above
-    /// the zero count leaves the file unchanged.
+    /// Marks field id_fase (counting from 1) as '1'. From "1,0,0,0,0" with id_fase 1 the file stays
+    /// "1,0,0,0,0", and with id_fase 2 it becomes "1,1,0,0,0". An id_fase of zero, negative or above
+    /// the field count leaves the file unchanged.
     /// </summary>
     public void editFile(int id_fase){
         string aux = File.ReadAllText(filepath);
@@ -69,7 +69,7 @@ public class CheackPoint : MonoBehaviour
         // Commas are copied through unchanged, so the separator layout is kept.
         for(int i=0;i<teste.Length;i++){
 
-            if(teste[i].Equals('0')){
+            if(!teste[i].Equals(',')){
                 
                 j++;
                 

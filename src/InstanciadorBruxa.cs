@@ -124,7 +124,7 @@ public class InstanciadorBruxa : MonoBehaviour
             clone.SetAlimentoItem(lista_ruim[indiceRandomicoRuim]);
             // np values 0, 1 and 2 add to the in, pro and ultra totals; any other value is counted
             // nowhere.
-            natureza = AlimentoInfo.valueOf(clone.GetItem()).np;
+            natureza = AlimentoInfo.valueOf(clone.GetItem() - 1).np;
             if (natureza == 0)
             {
                 dados.incrementaTotalIn();

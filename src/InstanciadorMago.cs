@@ -104,7 +104,7 @@ public class InstanciadorMago : MonoBehaviour
             int natureza = 0;
             // The item is set before the clone's Start runs, so its name and sprite match.
             clone.SetAlimentoItem(lista_boa[this.indiceRandomicoBom]); //define o item do alimento sorteado
-            natureza = AlimentoInfo.valueOf(clone.GetItem()).np;
+            natureza = AlimentoInfo.valueOf(clone.GetItem() - 1).np;
             if (natureza == 0)
             {
                 dados.incrementaTotalIn();

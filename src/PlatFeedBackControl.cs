@@ -63,8 +63,7 @@ public class PlatFeedBackControl : MonoBehaviour
 
     void OnEnable()
     {
-        // Logging happens before anything else on enable, and Start calls saveToFile again.
-        // Because the file is appended to, the same rows end up in it twice.
+        // Logging happens before anything else on enable, and only here: the file is appended to.
         CancelInvoke();
         log.saveToFile();
         instanciadorAstutor.CancelInvoke();
@@ -100,8 +99,6 @@ public class PlatFeedBackControl : MonoBehaviour
 
         initTelaDesempenho();
         initTelaInventario();
-
-        log.saveToFile();
 
         // These assignments run after initTelaDesempenho has already built the text, so they do
         // not change what is shown.
@@ -191,10 +188,10 @@ public class PlatFeedBackControl : MonoBehaviour
         if (fase_atual >= 1)
         {
             aux = aux + "Kcal: " + row.medidores[0].ToString("0");
-            // A meter whose absolute value is within intervaloToWin is reported as out of range,
-            // and a larger one as OK. Example: with intervaloToWin 10, a value of -5 shows "Fora
-            // do intervalo" and 15 shows "OK".
-            if (System.Math.Abs(row.medidores[0]) <= player.intervaloToWin)
+            // A meter whose absolute value is beyond intervaloToWin is reported as out of range,
+            // and one within it as OK. Example: with intervaloToWin 10, a value of -5 shows "OK"
+            // and 15 shows "Fora do intervalo".
+            if (System.Math.Abs(row.medidores[0]) > player.intervaloToWin)
             {
                 aux = aux + "    [Fora Do intervalo]\n";
             }
@@ -204,7 +201,7 @@ public class PlatFeedBackControl : MonoBehaviour
             }
 
             aux = aux + "Hidra: " + row.medidores[1].ToString("0");
-            if (System.Math.Abs(row.medidores[1]) <= player.intervaloToWin)
+            if (System.Math.Abs(row.medidores[1]) > player.intervaloToWin)
             {
                 aux = aux + "    [Fora do intervalo]\n";
             }
@@ -216,7 +213,7 @@ public class PlatFeedBackControl : MonoBehaviour
         if (fase_atual >= 2)
         {
             aux = aux + "PA: " + row.medidores[2].ToString("0");
-            if (System.Math.Abs(row.medidores[2]) <= player.intervaloToWin)
+            if (System.Math.Abs(row.medidores[2]) > player.intervaloToWin)
             {
                 aux = aux + "    [Fora do intervalo]\n";
             }
@@ -228,7 +225,7 @@ public class PlatFeedBackControl : MonoBehaviour
         if (fase_atual >= 3)
         {
             aux = aux + "Glic: " + row.medidores[3].ToString("0");
-            if (System.Math.Abs(row.medidores[3]) <= player.intervaloToWin)
+            if (System.Math.Abs(row.medidores[3]) > player.intervaloToWin)
             {
                 aux = aux + "    [Fora do intervalo]\n";
             }
