@@ -9,15 +9,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.WriteLine(message);
         public static void LogException(Exception exception) => Console.WriteLine(exception);
     }
 
     public static class Application
     {
-        public static string dataPath => AppContext.BaseDirectory;
         public static string streamingAssetsPath
         {
             get
@@ -33,7 +30,6 @@ namespace UnityEngine
     {
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public override string ToString() => text;
     }
 
     public class Sprite : Object { }
@@ -66,8 +62,7 @@ namespace UnityEngine
         }
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             var folder = Path.GetDirectoryName(Path.Combine(Root, path));
             if (!Directory.Exists(folder)) return null;

@@ -27,7 +27,6 @@ namespace UnityEngine
         };
 
         public static Vector3 mousePosition { get; internal set; }
-        public static bool anyKey => held.Count > 0;
 
         static KeyCode Named(string name)
         {
@@ -38,13 +37,10 @@ namespace UnityEngine
         }
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetKey(string name) => GetKey(Named(name));
         public static bool GetKeyDown(string name) => GetKeyDown(Named(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(Named(name));
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
 
         internal static void Press(KeyCode key, bool isDown)
         {

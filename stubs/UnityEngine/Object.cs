@@ -18,7 +18,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => instanceId;
 
         // A destroyed object compares equal to null, as in the engine.
         public static bool operator ==(Object a, Object b)
@@ -66,7 +65,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
         public void SetActive(bool value) => EngineLoop.SetActive(this, value);
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -107,7 +105,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => EngineLoop.FindObject(g => g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => EngineLoop.FindObject(g => g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
     }
 
     public class Component : Object
@@ -117,7 +114,6 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public string tag { get => go.tag; set => go.tag = value; }
         public override string name { get => go.name; set => go.name = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
@@ -138,18 +134,13 @@ namespace UnityEngine
         internal readonly List<EngineLoop.Invocation> invocations = new List<EngineLoop.Invocation>();
         internal readonly List<EngineLoop.Routine> routines = new List<EngineLoop.Routine>();
 
-        public void Invoke(string methodName, float time) => invocations.Add(new EngineLoop.Invocation(methodName, Time.time + time, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate)
             => invocations.Add(new EngineLoop.Invocation(methodName, Time.time + time, repeatRate));
         public void CancelInvoke() => invocations.Clear();
-        public void CancelInvoke(string methodName) => invocations.RemoveAll(i => i.method == methodName);
-        public bool IsInvoking(string methodName) => invocations.Exists(i => i.method == methodName);
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartRoutine(this, routine);
-        public void StopAllCoroutines() => routines.Clear();
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -161,22 +152,17 @@ namespace UnityEngine
             get => parentT is null ? localPos : parentT.position + parentT.rotation * localPos;
             set => localPos = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * (value - parentT.position);
         }
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion rotation
         {
             get => parentT is null ? localRot : parentT.rotation * localRot;
             set => localRot = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 right => rotation * Vector3.right;
 
         // Moves in local space: turned 180° about y, +x goes toward world -x.
         public void Translate(Vector3 translation) => position += rotation * translation;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 pos = position; Quaternion rot = rotation;
@@ -188,9 +174,6 @@ namespace UnityEngine
             EngineLoop.HierarchyChanged(go, wasActive);
         }
         public Transform root => parentT is null ? this : parentT.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public Transform Find(string n) => children.Find(c => c.name == n);
         public int GetSiblingIndex() => parentT is null ? 0 : parentT.children.IndexOf(this);
         public void SetAsLastSibling()
         {
@@ -198,16 +181,9 @@ namespace UnityEngine
             parentT.children.Remove(this);
             parentT.children.Add(this);
         }
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
     public class Coroutine { }
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
     public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }

@@ -10,7 +10,6 @@ namespace UnityEngine
         float playStart, oneShotEnd = -1f;
         public AudioClip clip;
         public bool mute, loop, playOnAwake = true;
-        public float volume = 1f;
         public AudioClip lastOneShot { get; private set; }
 
         public bool isPlaying
@@ -30,21 +29,15 @@ namespace UnityEngine
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite;
-        public bool flipX, flipY;
+        public bool flipX;
         public Color color = Color.white;
     }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Behaviour { }
     public class BoxCollider2D : Collider2D { }
-    public class CircleCollider2D : Collider2D { }
 
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public float gravityScale = 1f;
         // True for a contact that the host reported, until one of the two is destroyed.
         public bool IsTouching(Collider2D collider) => collider && PlayerLoop.EngineLoop.Touching(gameObject, collider.gameObject);
     }
@@ -53,23 +46,15 @@ namespace UnityEngine
     {
         internal Collision2D(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; }
-        public Transform transform => gameObject.transform;
         public Collider2D collider => gameObject.GetComponent<Collider2D>();
-        public Rigidbody2D rigidbody => gameObject.GetComponent<Rigidbody2D>();
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; set; }
-        public Vector2 point { get; set; }
-        public float distance { get; set; }
-        public Transform transform => collider ? collider.transform : null;
     }
 
-    public struct ContactFilter2D
-    {
-        public bool useTriggers;
-    }
+    public struct ContactFilter2D { }
 
     public static class Physics2D
     {
@@ -80,6 +65,5 @@ namespace UnityEngine
     {
         public static Color color { get; set; }
         public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 }

@@ -9,15 +9,12 @@ using UnityEngine.PlayerLoop;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
     public class UnityEvent
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
 }
@@ -35,7 +32,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
@@ -69,12 +65,7 @@ namespace UnityEngine.UI
     {
         float current;
         public float minValue = 0f, maxValue = 1f;
-        public bool wholeNumbers;
-        public float value
-        {
-            get => current;
-            set { current = Mathf.Clamp(value, minValue, maxValue); if (wholeNumbers) current = Mathf.Round(current); }
-        }
+        public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
     }
 }
 
@@ -94,7 +85,6 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public int depth { get; set; }
     }
 
     public class EventSystem : Behaviour
@@ -117,7 +107,7 @@ namespace UnityEngine.EventSystems
                     hits.Add((DrawOrder(g.transform), g));
             }
             hits.Sort((a, b) => Compare(b.key, a.key));
-            for (int i = 0; i < hits.Count; i++) raycastResults.Add(new RaycastResult { gameObject = hits[i].g, depth = hits.Count - i });
+            foreach (var hit in hits) raycastResults.Add(new RaycastResult { gameObject = hit.g });
         }
         static List<int> DrawOrder(Transform t)
         {

@@ -18,20 +18,17 @@ namespace UnityEngine
         public byte[] data => Encoding.ASCII.GetBytes(string.Join("&", fields));
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         volatile bool done;
         public WWW(string url, WWWForm form)
         {
-            this.url = GameServer.Resolve(url);
-            GameServer.Post(this.url, form.data, (t, e) => { text = t; error = e; done = true; });
+            GameServer.Post(GameServer.Resolve(url), form.data, (t, e) => { text = t; error = e; done = true; });
         }
-        public string url { get; }
         public bool isDone => done;
         public string text { get; private set; } = "";
         public string error { get; private set; }
         public override bool keepWaiting => !done;
-        public void Dispose() { }
     }
 }
 
