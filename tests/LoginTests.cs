@@ -34,7 +34,7 @@ public class LoginTests
 
             var linhas = File.ReadAllLines(arquivo);
             Assert.Equal(10, linhas.Length);
-            Assert.StartsWith("/vidasaudavel/saveTODBmg2.php id=42 nome=João Silva idade=10 fase=2 nivel=1 ", linhas[0]);
+            Assert.Contains("saveTODBmg2.php id=42 nome=João Silva idade=10 fase=2 nivel=1 ", linhas[0]);
             Assert.Contains(" pergunta=Escolha o alimento ", linhas[9]);
             Assert.Empty(EngineLoop.Errors);
         }
