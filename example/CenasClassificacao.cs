@@ -20,6 +20,13 @@ public static partial class Cenas
 
         var inicio = EngineLoop.Prefab("TelaInicio");
         inicio.AddComponent<Cronometro>().contador = Texto("Contador", inicio.transform);
+        var pergunta = inicio.AddComponent<TelaInicio>();
+        pergunta.descricao_alimento = Texto("Descricao", inicio.transform);
+        pergunta.alimento = Objeto("Alimento", inicio.transform);
+        pergunta.alimento.AddComponent<SpriteRenderer>();
+        Botao("InNatura", inicio.transform, pergunta.RespondeInNatura, "in natura");
+        Botao("Processado", inicio.transform, pergunta.RespondeProcessado, "processado");
+        Botao("Ultraprocessado", inicio.transform, pergunta.RespondeUltraprocessado, "ultraprocessado");
         var inventario = EngineLoop.Prefab("TelaInventario");
         inventario.AddComponent<TelaInventario>().textoChave = Texto("TextoChave", inventario.transform);
 
@@ -47,5 +54,10 @@ public static partial class Cenas
         erro.alimento = Objeto("Alimento", erro.transform);
         erro.alimento.AddComponent<SpriteRenderer>();
         Botao("Continua", erro.transform, erro.Continua, "Continuar");
+
+        pergunta.TelaAcerto = acerto.gameObject;
+        pergunta.TelaErro = erro.gameObject;
+        // The scene's own copy of the prefab asks the first food.
+        Object.Instantiate(inicio).name = "TelaInicio";
     }
 }

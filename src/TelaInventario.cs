@@ -1,8 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Inventory screen: shows whether the key was won and sets sairTela when timeLeft runs out.
+/// Inventory screen: shows whether the key was won and sets sairTela when timeLeft runs out; at the
+/// end of a classification round escolha_basico_N it then loads the platform phase platN.
 /// </summary>
 public class TelaInventario : MonoBehaviour {
 
@@ -21,6 +23,10 @@ public class TelaInventario : MonoBehaviour {
         timeLeft -= Time.deltaTime;
         if (timeLeft <= 0) {
             sairTela = true;
+            string cena = SceneManager.GetActiveScene().name;
+            if (cena.StartsWith("escolha_basico_")) {
+                SceneManager.LoadScene("plat" + cena.Substring("escolha_basico_".Length));
+            }
         }
     }
 }
