@@ -34,8 +34,8 @@ public class ClassificacaoTests
         Jogo.Roda("wait 2");
     }
 
-    /// <summary>The saved lists hold the round's ten foods, 3 in natura, 4 processed and 3 ultra-processed, each in its class.</summary>
-    static void ListasSalvas()
+    /// <summary>The saved lists hold the round's ten foods, 3 in natura, 4 processed and 3 ultra-processed, each in its class; returns them.</summary>
+    static List<int> ListasSalvas()
     {
         var a = Dados.alimentos;
         var listas = new List<int>[] { a.listaAlimentosIn, a.listaAlimentosPro, a.listaAlimentosUltra };
@@ -45,6 +45,7 @@ public class ClassificacaoTests
         var rodada = Enumerable.Range(0, 10).Select(Gerenciador.GetItemNumberByIndex).OrderBy(i => i);
         Assert.Equal(rodada, listas.SelectMany(l => l).OrderBy(i => i));
         Assert.Equal(10, rodada.Distinct().Count());
+        return listas.SelectMany(l => l).ToList();
     }
 
     [Fact]
@@ -105,9 +106,7 @@ public class ClassificacaoTests
         Assert.Equal(70 + 100, Dados.geral.pontuacao);
         Assert.Equal("Básico", Dados.matriz_nivel[Dados.geral.nivel]);
         Assert.Equal(300 - 10 * 2, Dados.geral.forca, 0); // 2 s a food, the first shown one frame more
-        ListasSalvas();
-        var a = Dados.alimentos;
-        var salvos = a.listaAlimentosIn.Concat(a.listaAlimentosPro).Concat(a.listaAlimentosUltra).ToList();
+        var salvos = ListasSalvas();
 
         Jogo.Roda("wait 9.8");
         Assert.Equal("escolha_basico_1", SceneManager.GetActiveScene().name);
