@@ -13,5 +13,6 @@ public static class Program
         {
             if (!Comandos.Executar(linha, Console.Out)) break;
         }
+        UnityEngine.Networking.GameServer.WaitPosts();
     }
 }

@@ -118,6 +118,7 @@ public class ControleAcerto : MonoBehaviour {
 				score.SetVelocidade (score.acertos);
 				if (score.isChave) {
 					telaInv.passouFase = true;
+					dados.isChave = true;
 				} else {
 					telaInv.passouFase = false;
 				}
@@ -179,8 +180,10 @@ public class ControleAcerto : MonoBehaviour {
 				if (score.acertos == score.max_alimentos) {
 					score.AddBonus ();
 				}
+				score.SetVelocidade (score.acertos);
 				if (score.isChave) {
 					telaInv.passouFase = true;
+					dados.isChave = true;
 				} else {
 					telaInv.passouFase = false;
 				}

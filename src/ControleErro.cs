@@ -124,6 +124,7 @@ public class ControleErro : MonoBehaviour {
 
 				if (score.isChave) {
 					telaInv.passouFase = true;
+					dados.isChave = true;
 				} else {
 					telaInv.passouFase = false;
 				}

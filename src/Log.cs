@@ -116,8 +116,6 @@ public class Log : MonoBehaviour {
             // Each row is sent to the server only while a player is logged in.
             if (DataBaseManagement.isLogado()) {
                 StartCoroutine(SaveToDb(linhas[i]));
-                while (!www.isDone) {
-                }
                 Debug.Log("oi");
             }
             

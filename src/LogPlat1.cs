@@ -126,12 +126,9 @@ public class LogPlat1 : MonoBehaviour
 
             if (DataBaseManagement.isLogado())
             {
-                // StartCoroutine runs saveToDB up to its first yield, which creates the request
-                // and assigns www before this busy-wait reads it. The loop blocks the main thread
-                // until the request finishes, once per row.
+                // StartCoroutine runs saveToDB up to its first yield, which sends the request;
+                // the coroutine waits for the answer, so the main thread goes on.
                 StartCoroutine(saveToDB(listaLog[i], nome_cena));
-                while (!www.isDone) { }
-                Debug.Log("RETORNO " + www.text);
             }
                
         }
@@ -185,6 +182,7 @@ public class LogPlat1 : MonoBehaviour
 
         www = new WWW("https://gamedata.example/scripts/SetDadosPlat.php", form);
         yield return www;
+        Debug.Log("RETORNO " + www.text);
      
     }
 

@@ -14,6 +14,7 @@ public class ObjetivoDaFase : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        b.onClick.AddListener(clickDestroy);
     }
 
     /// <summary>
@@ -37,7 +38,6 @@ public class ObjetivoDaFase : MonoBehaviour
         {
             clickDestroy();
         }        
-        b.onClick.AddListener(clickDestroy);
     }
     
     /// <summary>

@@ -135,10 +135,8 @@ public class Score: MonoBehaviour
         {
             isChave = true;
             matriz_inventario.SetValue("Chave",0);
-            // A correct answer is recorded in matriz_respostas only once the key threshold has
-            // been passed.
-            matriz_respostas.SetValue(true,gerenciador.GetIndexNumber());
         }
+        matriz_respostas.SetValue(true,gerenciador.GetIndexNumber());
     }
     public void IncErros()
     {

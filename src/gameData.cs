@@ -80,15 +80,14 @@ public class gameData : MonoBehaviour
        
 
        
-        // Runs before the duplicate check, so AlimentoInfo is pointed at the new copy even when
-        // that copy is about to be destroyed.
-        AlimentoInfo.setGameData(this);
         if(gameobject == null){
             gameobject = this.gameObject;
             instance = this;
         }else if (gameobject != this ){
             Destroy(this.gameObject);
         }
+        // After the duplicate check, so AlimentoInfo is pointed at the kept instance.
+        AlimentoInfo.setGameData(instance);
         
        
 

@@ -58,6 +58,7 @@ public class ClassificacaoTests
         Assert.Contains("text Pontos: 7", tela);
         Assert.Contains("text NumeroAlimentos: 10", tela);
         Assert.Contains("slider Chave: 0.1", tela);
+        Assert.True(Object.FindObjectOfType<Score>().matriz_respostas[0]);
         Assert.Contains("text Resposta: Parabéns!!!. " + Resposta(0), tela);
         Assert.Null(GameObject.Find("TelaInicio"));
 
@@ -106,6 +107,8 @@ public class ClassificacaoTests
         Assert.Equal(70 + 100, Dados.geral.pontuacao);
         Assert.Equal("Básico", Dados.matriz_nivel[Dados.geral.nivel]);
         Assert.Equal(300 - 10 * 2, Dados.geral.forca, 0); // 2 s a food, the first shown one frame more
+        Assert.Equal(10, Dados.geral.velocidade);
+        Assert.True(Dados.isChave);
         var salvos = ListasSalvas();
 
         Jogo.Roda("wait 9.8");
@@ -128,6 +131,7 @@ public class ClassificacaoTests
         Assert.NotNull(GameObject.Find("TelaInventario(Clone)"));
         Assert.Equal(63 - 5, Dados.geral.pontuacao);
         Assert.Equal(0, Dados.geral.nivel);
+        Assert.True(Dados.isChave);
         ListasSalvas();
     }
 

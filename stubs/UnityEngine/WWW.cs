@@ -47,9 +47,17 @@ namespace UnityEngine.Networking
             return new UriBuilder(url) { Scheme = server.Scheme, Host = server.Host, Port = server.Port }.Uri.ToString();
         }
 
+        static readonly List<System.Threading.Tasks.Task> posts = new List<System.Threading.Tasks.Task>();
+
+        /// <summary>Waits for the posts still on their way: a game that runs on sends them while its frames go on, so the host calls this before it ends.</summary>
+        public static void WaitPosts()
+        {
+            lock (posts) System.Threading.Tasks.Task.WaitAll(posts.ToArray());
+        }
+
         internal static void Post(string url, byte[] body, Action<string, string> finished)
         {
-            System.Threading.Tasks.Task.Run(async () =>
+            lock (posts) posts.Add(System.Threading.Tasks.Task.Run(async () =>
             {
                 string text = "", error = null;
                 try
@@ -62,7 +70,7 @@ namespace UnityEngine.Networking
                 }
                 catch (Exception e) { error = e.Message; }
                 finished(text, error);
-            });
+            }));
         }
     }
 }
