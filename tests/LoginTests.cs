@@ -21,16 +21,23 @@ public class LoginTests
         return arquivo;
     }
 
+    /// <summary>Logs in, answers the quiz's ten questions and waits until its performance screen can be left.</summary>
+    static void JogaQuizLogado()
+    {
+        Jogo.Inicia("menu");
+        Jogo.Roda("login Ana ana@escola.example 42 João Silva 10", "load minigame2");
+        for (int i = 0; i < 10; i++) Jogo.Roda("wait 0.1", "click Alimento1", "wait 0.1", "click Continuar");
+        Jogo.Roda("wait 10.5");
+    }
+
     [Fact]
     public void LogadoOQuizEnviaCadaRespostaAoServidorDeDados()
     {
         string arquivo = Servidor();
         try
         {
-            Jogo.Inicia("menu");
-            Jogo.Roda("login Ana ana@escola.example 42 João Silva 10", "load minigame2");
-            for (int i = 0; i < 10; i++) Jogo.Roda("wait 0.1", "click Alimento1", "wait 0.1", "click Continuar");
-            Jogo.Roda("wait 10.5", "click Sair", "wait 0.1");
+            JogaQuizLogado();
+            Jogo.Roda("click Sair", "wait 0.1");
 
             // The rows are posted without waiting for the answers, so they arrive after the frame.
             for (int i = 0; i < 50 && File.ReadAllLines(arquivo).Length < 10; i++) Thread.Sleep(100);
@@ -52,10 +59,7 @@ public class LoginTests
         Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + ((IPEndPoint)mudo.LocalEndpoint).Port);
         try
         {
-            Jogo.Inicia("menu");
-            Jogo.Roda("login Ana ana@escola.example 42 João Silva 10", "load minigame2");
-            for (int i = 0; i < 10; i++) Jogo.Roda("wait 0.1", "click Alimento1", "wait 0.1", "click Continuar");
-            Jogo.Roda("wait 10.5");
+            JogaQuizLogado();
             var relogio = System.Diagnostics.Stopwatch.StartNew();
             Jogo.Roda("click Sair");
             Assert.True(relogio.Elapsed.TotalSeconds < 2, relogio.Elapsed.ToString());
