@@ -20,7 +20,7 @@ public class AlimentoInfo
     public static void setGameData(gameData dados)
     {
         alimentos = new List<AlimentoInfo>();
-        string[] linhas = dados.teste.Split('\n');
+        string[] linhas = dados.textoAlimentos.Split('\n');
         // The first line is the header.
         for (int i = 1; i < linhas.Length; i++)
         {

@@ -61,27 +61,26 @@ public class CheackPoint : MonoBehaviour
     public void editFile(int id_fase){
         string aux = File.ReadAllText(filepath);
         Debug.Log("aux :" + aux);
-        char[] teste = new char[10];
-        teste = aux.ToCharArray();
+        char[] caracteres = aux.ToCharArray();
         
         aux = string.Empty;
         int j=0;
         // Commas are copied through unchanged, so the separator layout is kept.
-        for(int i=0;i<teste.Length;i++){
+        for(int i=0;i<caracteres.Length;i++){
 
-            if(!teste[i].Equals(',')){
+            if(!caracteres[i].Equals(',')){
                 
                 j++;
                 
                  if(j == id_fase) {
-                      teste[i] = '1';
+                      caracteres[i] = '1';
                         Debug.Log("J:" + j);
                  }
                  
              }
              
       
-             aux += teste[i];
+             aux += caracteres[i];
 
 
              Debug.Log("aux:" + aux);

@@ -3,14 +3,14 @@ using UnityEngine.UI;
 
 public class ControlaSom : MonoBehaviour {
 
-	public AudioSource teste;
+	public AudioSource som;
 	public Button botao;
 	public Sprite desligado;
 	public Sprite ligado;
 
 	// Use this for initialization
 	void Start () {
-		teste = GetComponent<AudioSource> ();
+		som = GetComponent<AudioSource> ();
 	}
 	
 	// Update is called once per frame
@@ -28,12 +28,12 @@ public class ControlaSom : MonoBehaviour {
 		}
 
 		Debug.Log ("ControlaSom:testa_som()");
-		if (teste.mute) {
-			teste.mute = false;
+		if (som.mute) {
+			som.mute = false;
 			botao.image.sprite = ligado;
 			Debug.Log ("ControlaSom:liguei");
 		} else {
-			teste.mute = true;
+			som.mute = true;
 			botao.image.sprite = desligado;
 			Debug.Log ("ControlaSom:Desliguei");
 		}

@@ -77,13 +77,12 @@ public class Controle_fases : MonoBehaviour
     int analisaCheackPoints()
     {
         string aux = CheackPoint.readFile();
-        char[] teste = new char[10];
-        teste = aux.ToCharArray();
+        char[] caracteres = aux.ToCharArray();
         
         int salvo = 0;
-        for(int i=0;i<teste.Length;i++){
+        for(int i=0;i<caracteres.Length;i++){
 
-            if(teste[i].Equals('1')){
+            if(caracteres[i].Equals('1')){
                 
                salvo++;
                 

@@ -178,10 +178,10 @@ public class GerenciadorMG2 : MonoBehaviour {
     void GerarPerguntas() {
         // Ids run from 1 to totalAlimentos, so the array has one extra slot and index 0 is never
         // used.
-        bool[] alien = new bool[(AlimentoInfo.totalAlimentos + 1)];
+        bool[] alimentoUsado = new bool[(AlimentoInfo.totalAlimentos + 1)];
 
         for (int i = 0; i < (AlimentoInfo.totalAlimentos + 1); i++) {
-            alien[i] = false;
+            alimentoUsado[i] = false;
         }
 
         int[] qtdPorTipo = { 0, 0, 0 };
@@ -203,7 +203,7 @@ public class GerenciadorMG2 : MonoBehaviour {
                 repetido = true;
                 id1 = UnityEngine.Random.Range(1, AlimentoInfo.totalAlimentos+1);
 
-                if (alien[id1]) {
+                if (alimentoUsado[id1]) {
                     repetido = false;
                     continue;
                 }
@@ -217,14 +217,14 @@ public class GerenciadorMG2 : MonoBehaviour {
                     do {
                         id2 = UnityEngine.Random.Range(1, AlimentoInfo.totalAlimentos+1);
                         np2 = AlimentoInfo.valueOf(id2-1).np;
-                    } while ((alien[id2]) || (np1 == np2));
+                    } while ((alimentoUsado[id2]) || (np1 == np2));
                 } else {
                     repetido = false;
                 }
             } while (!repetido);
 
-            alien[id1] = true;
-            alien[id2] = true;
+            alimentoUsado[id1] = true;
+            alimentoUsado[id2] = true;
 
             // id1 is always the correct food: asking for "mais" when its level is higher, "menos"
             // otherwise.
@@ -267,6 +267,6 @@ public class GerenciadorMG2 : MonoBehaviour {
             Debug.Log("-----------------------------------------------------");
         }
 
-        alien = null;
+        alimentoUsado = null;
     }
 }

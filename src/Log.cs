@@ -67,9 +67,9 @@ public class Log : MonoBehaviour {
     }
 
     public void saveToFile() {
-        Scene pasta = SceneManager.GetActiveScene();
+        Scene cena = SceneManager.GetActiveScene();
 
-        string nomecena = pasta.name;
+        string nomecena = cena.name;
         // One CSV per scene in StreamingAssets; rows are appended, so each save adds another
         // header line.
         string path = Application.streamingAssetsPath + "/" + nomecena +".csv";

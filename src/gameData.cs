@@ -68,14 +68,14 @@ public class gameData : MonoBehaviour
 
     public TextAsset fileAlimentos;
     public TextAsset fileCiclos;
-    public string teste;
+    public string textoAlimentos;
     /// <summary>
     /// The first instance is kept across scenes; later copies destroy their own GameObject so only
     /// one holds the score.
     /// </summary>
     void Awake()
     {
-        teste = Resources.Load<TextAsset>("alimentos2").text;
+        textoAlimentos = Resources.Load<TextAsset>("alimentos2").text;
        
        
 
