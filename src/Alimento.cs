@@ -57,8 +57,7 @@ public class Alimento : MonoBehaviour
 
         // item is one-based here, while AlimentoInfo is indexed from zero. For example, item 5
         // reads valueOf(4), and the sprite resource is named "5".
-        int a = item - 1;
-        descricao.text = AlimentoInfo.valueOf(a).nome;
+        descricao.text = AlimentoInfo.valueOf(item - 1).nome;
         string_alimento = item.ToString();
         sprite_alimento = Resources.Load<Sprite>(string_alimento);
         alimento.GetComponent<SpriteRenderer>().sprite = sprite_alimento;

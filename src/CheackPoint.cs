@@ -90,7 +90,7 @@ public class CheackPoint : MonoBehaviour
     }
     public string readFile(){
         
-        return File.ReadAllText(filepath).ToString();
+        return File.ReadAllText(filepath);
     }
 
     public bool ExisteArquivo()

@@ -146,12 +146,12 @@ public class ControleAcerto : MonoBehaviour {
 		// Destroy takes effect at frame end, so Instantiate still runs; this screen gets no
 		// further Update.
 		Destroy (gameObject);
-		tela = (GameObject)Instantiate (nome);
+		tela = Instantiate (nome);
 		return tela;
 	}
 
 	public GameObject CriaTela(GameObject nome){
-		tela = (GameObject)Instantiate (nome);
+		tela = Instantiate (nome);
 		return tela;
 	}
 

@@ -151,12 +151,12 @@ public class ControleErro : MonoBehaviour {
 		// Destroy is deferred to frame end, so Instantiate still runs and this screen stops
 		// updating.
 		Destroy (gameObject);
-		tela = (GameObject)Instantiate (nome);
+		tela = Instantiate (nome);
 		return tela;
 	}
 
 	public GameObject CriaTela(GameObject nome){
-		tela = (GameObject)Instantiate (nome);
+		tela = Instantiate (nome);
 		return tela;
 	}
 

@@ -159,7 +159,7 @@ public class GerenciadorMG2 : MonoBehaviour {
             break;
         case "Inventario":
             // Pass mark is 70%: 7 correct out of 10 passes, counted from positive-point log rows.
-            bool passou = ((float)log.totalAcertos/(float)max_alim) >= 0.7f ? true : false;
+            bool passou = (float)log.totalAcertos/max_alim >= 0.7f;
             if (!canvasTelaInventario.activeInHierarchy && !telaInventario.sairTela) {
                 canvasTelaInventario.SetActive(true);
                 telaInventario.passouFase = passou;

@@ -113,8 +113,7 @@ public class InstanciadorBruxa : MonoBehaviour
         {
             // The integer overload excludes the maximum, so the index runs from 0 to Count-1. The
             // list must not be empty.
-            float valorRandomico = UnityEngine.Random.Range(valorMinimoRandom, lista_ruim.Count);
-            indiceRandomicoRuim = (int)valorRandomico;
+            indiceRandomicoRuim = UnityEngine.Random.Range(valorMinimoRandom, lista_ruim.Count);
             // Foods spawn at z = 0; the other spawns use the spawner's z.
             Alimento clone = Instantiate(alimento, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, 0), alimento.transform.rotation);
             clone.transform.parent = GameObject.Find("ObjetosPlataforma").transform; //coloca como filho de plataforma
@@ -177,10 +176,9 @@ public class InstanciadorBruxa : MonoBehaviour
     /// </summary>
     void FoodCast()
     {
-        Vector2 posicaoInicial = (Vector2)gameObject.transform.position;
+        Vector2 posicaoInicial = gameObject.transform.position;
         Vector2 posicaoFinal = posicaoInicial;
         posicaoFinal = new Vector2(posicaoFinal.x, posicaoFinal.y - 2);
-        ContactFilter2D cf;
         RaycastHit2D hit;
         float distMax = 2f;
 

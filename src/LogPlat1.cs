@@ -62,7 +62,7 @@ public class LogPlat1 : MonoBehaviour
             int alimento = logList[i].alimento;
             totalPontuacao += logList[i].pontuacao;
 
-            listaLog[i] = new string[19];
+            listaLog[i] = new string[tituloLog.Length];
             listaLog[i][0] = logList[i].timeStamp;
             listaLog[i][1] = dados.geral.id;
             listaLog[i][2] = dados.geral.nome;
@@ -73,7 +73,7 @@ public class LogPlat1 : MonoBehaviour
             if (alimento != -1 && alimento != -2 && alimento != -3 && alimento != -4 && alimento != -5)
             {
                 listaLog[i][4] = alimento.ToString();
-                listaLog[i][5] = AlimentoInfo.valueOf(alimento).nome.ToString();
+                listaLog[i][5] = AlimentoInfo.valueOf(alimento).nome;
                 listaLog[i][6] = AlimentoInfo.valueOf(alimento).np.ToString();
             } 
             else if (alimento == -1)

@@ -165,9 +165,7 @@ public class Score: MonoBehaviour
     }
     public float GetTempoNaoUtilizado()
     {
-        float soma=0;
-        soma = tempo_total_maximo - GetTempoUtilizado();
-        return soma;
+        return tempo_total_maximo - GetTempoUtilizado();
     }
 
     public string GetInventario()

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine's API: audio, sprites and 2D physics. Contacts are reported by the host
-// (EngineLoop.Contact); Physics2D.Raycast, ContactFilter2D and Gizmos only compile.
+// (EngineLoop.Contact); Physics2D.Raycast and Gizmos only compile.
 using System;
 
 namespace UnityEngine
@@ -53,8 +53,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; set; }
     }
-
-    public struct ContactFilter2D { }
 
     public static class Physics2D
     {
