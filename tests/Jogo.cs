@@ -9,6 +9,9 @@ public static class Jogo
 {
     static bool registrado;
 
+    /// <summary>The progress file that the stage select makes and each platform's end marks.</summary>
+    public static string Progresso => Path.Combine(UnityEngine.Application.streamingAssetsPath, "].csv");
+
     /// <summary>A fresh start of the program in that scene (loaded, and its first frame run), logged out, with the random draws seeded.</summary>
     public static void Inicia(string cena, int semente = 7)
     {

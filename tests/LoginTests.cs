@@ -71,7 +71,7 @@ public class LoginTests
             dados.setListaAlimentos(new() { 3 }, new() { 3 }, new() { 3 });
             dados.geral.fase = 1;
             // The progress file that the stage select makes before any platform.
-            File.WriteAllText(Path.Combine(UnityEngine.Application.streamingAssetsPath, "].csv"), "0,0,0,0,0");
+            File.WriteAllText(Jogo.Progresso, "0,0,0,0,0");
             Jogo.Roda("load plat1", "key Space", "wait 8", "touch Player Alimento(Clone)", "touch Player Alimento(Clone)");
             relogio.Restart();
             Jogo.Roda("touch Player Alimento(Clone)");

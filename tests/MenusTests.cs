@@ -5,14 +5,13 @@ using Xunit;
 
 public class MenusTests
 {
-    static string Progresso => Path.Combine(Application.streamingAssetsPath, "].csv");
 
     [Fact]
     public void NivelZeraOProgressoEFasesAbreSoOQueFoiJogado()
     {
-        File.WriteAllText(Progresso, "1,1,0,0,0");
+        File.WriteAllText(Jogo.Progresso, "1,1,0,0,0");
         Jogo.Inicia("nivel");
-        Assert.Equal("0,0,0,0,0", File.ReadAllText(Progresso));
+        Assert.Equal("0,0,0,0,0", File.ReadAllText(Jogo.Progresso));
 
         Jogo.Roda("load fases");
         var tela = Jogo.Tela();

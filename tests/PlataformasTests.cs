@@ -9,7 +9,6 @@ using Xunit;
 
 public class PlataformasTests
 {
-    static string Progresso => Path.Combine(Application.streamingAssetsPath, "].csv");
     static gameData Dados => GameObject.Find("GameData").GetComponent<gameData>();
 
     /// <summary>Enters the platform with the food lists and the phase that the minigame before would leave.</summary>
@@ -47,7 +46,7 @@ public class PlataformasTests
     [Fact]
     public void UltraNoLimiteReprovaComMedidoresLogUnicoERetorno()
     {
-        File.WriteAllText(Progresso, "0,0,0,0,0");
+        File.WriteAllText(Jogo.Progresso, "0,0,0,0,0");
         Joga("plat1", new[] { 3 }, new[] { 3 }, new[] { 3 });
         Jogo.Roda("key Space", "wait 8");
         for (int i = 0; i < 7; i++) Jogo.Roda("spawn Agua", "touch Player Agua(Clone)");
@@ -87,7 +86,7 @@ public class PlataformasTests
     [Fact]
     public void PassarAFaseTresLevaAEscolhaQuatroEMarcaSoOCampoTres()
     {
-        File.WriteAllText(Progresso, "1,1,0,0,0");
+        File.WriteAllText(Jogo.Progresso, "1,1,0,0,0");
         Joga("plat3", new[] { 1 }, new[] { 2 }, new[] { 1 });
         Jogo.Roda("key Space", "spawn Sal", "touch Player Sal(Clone)", "spawn Acucar", "touch Player Acucar(Clone)", "wait 5");
         for (int i = 0; i < 40 && GameObject.Find("PlatFeedBack") == null; i++) Jogo.Roda("wait 0.5", "touch Player Alimento(Clone)");
@@ -101,7 +100,7 @@ public class PlataformasTests
         Assert.Contains("PA: 10    [OK]", tela);
         Assert.Contains("Glic: 10    [OK]", tela);
         Assert.Contains("text SairDesempenhoTexto: Prosseguir", tela);
-        Assert.Equal("1,1,1,0,0", File.ReadAllText(Progresso));
+        Assert.Equal("1,1,1,0,0", File.ReadAllText(Jogo.Progresso));
 
         Jogo.Roda("click SairDesempenho");
         Assert.Equal("escolha_basico_4", SceneManager.GetActiveScene().name);
